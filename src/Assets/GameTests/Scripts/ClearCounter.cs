@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ClearCounter : MonoBehaviour
+{
+    public void Interact()
+    {
+        Debug.Log("interact!!");
+    }
+}
