@@ -65,6 +65,22 @@ public class Player : MonoBehaviour
         // Assign button listeners
         explorationButton.onClick.AddListener(() => ChangeMode(GameMode.Exploration));
         tryAgainButton.onClick.AddListener(() => ChangeMode(GameMode.Testing));
+
+        gameInput.OnInteractAction += GameInput_OnInteractAction;
+    }
+
+    private void GameInput_OnInteractAction(object sender, System.EventArgs e)
+    {
+        Ray ray = new Ray(transform.position, transform.forward);
+
+        if (Physics.Raycast(ray, out RaycastHit hit, interactionDistance))
+        {
+            ClearCounter clearCounter = hit.collider.GetComponent<ClearCounter>();
+            if (clearCounter != null)
+            {
+                clearCounter.Interact();
+            }
+        }
     }
 
     private void Update()
@@ -233,6 +249,7 @@ public class Player : MonoBehaviour
     private void ChangeMode(GameMode newMode)
     {
         currentMode = newMode;
+        ClearSubtitles();
 
         // Handle logic for switching modes
         if (currentMode == GameMode.Testing)
@@ -254,7 +271,6 @@ public class Player : MonoBehaviour
         }
 
         UpdateModeDisplay();
-        ClearSubtitles();
         congratulationPanel.SetActive(false);
 
         Time.timeScale = 1f;
