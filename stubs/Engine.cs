@@ -21,8 +21,8 @@ namespace UnityEngine
 
         public static Vector3 zero => new Vector3(0, 0, 0);
         public static Vector3 up => new Vector3(0, 1, 0);
-        public float magnitude => MathF.Sqrt(Dot(this, this));
-        public Vector3 normalized => magnitude < 1e-5f ? zero : this * (1 / magnitude);
+        internal float magnitude => MathF.Sqrt(Dot(this, this));
+        internal Vector3 normalized => magnitude < 1e-5f ? zero : this * (1 / magnitude);
         internal float this[int i] => i == 0 ? x : i == 1 ? y : z;
 
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
