@@ -110,12 +110,12 @@ public class Player : MonoBehaviour
         Vector3 moveDir = new Vector3(inputVector.x, 0, inputVector.y);
 
         float moveDistance = 7f * Time.deltaTime;
-        float playerRaidus = 0.7f;
+        float playerRadius = 0.7f;
         float playerCapsuleHeight = 2f;
 
         bool canMove = !Physics.CapsuleCast(transform.position,
                             transform.position + Vector3.up * playerCapsuleHeight, 
-                            playerRaidus, moveDir, moveDistance);
+                            playerRadius, moveDir, moveDistance);
 
         if (canMove)
             transform.position += moveDir * moveDistance;
