@@ -5,16 +5,16 @@ using UnityEngine.InputSystem;
 
 public class GameInput : MonoBehaviour
 {
-    private PlayerInputActions playerInputAction;
+    private PlayerInputActions playerInputActions;
 
     public event EventHandler OnInteractAction;
 
     private void Awake()
     {
-        playerInputAction = new PlayerInputActions();
-        playerInputAction.Player.Enable();
+        playerInputActions = new PlayerInputActions();
+        playerInputActions.Player.Enable();
 
-        playerInputAction.Player.Interact.performed += Interact_performed;
+        playerInputActions.Player.Interact.performed += Interact_performed;
     }
 
     private void Interact_performed(InputAction.CallbackContext obj)
@@ -24,7 +24,7 @@ public class GameInput : MonoBehaviour
 
     public Vector2 GetMovementPlayer()
     {
-        Vector2 inputVector = playerInputAction.Player.Move.ReadValue<Vector2>();
+        Vector2 inputVector = playerInputActions.Player.Move.ReadValue<Vector2>();
 
         inputVector = inputVector.normalized;
 
